@@ -1,0 +1,7 @@
+namespace AntEater.Runtime.Services.Building
+{
+	public interface IBuildingLogger
+	{
+		void Initialize(BuildingLoggerContext context);
+	}
+}
