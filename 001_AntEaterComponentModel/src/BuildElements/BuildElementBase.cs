@@ -8,8 +8,11 @@
 #region Using Directives
 
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
+using System.Reflection;
 
 using AntEater.ComponentModel.Validation;
 
@@ -74,6 +77,31 @@ namespace AntEater.ComponentModel.BuildElements
       {
          if (PropertyChanged != null)
             PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+      }
+
+      /// <summary>
+      /// Validates the element: each required build element property left empty is a fault, and
+      /// when recursive, so is each fault of the child elements.
+      /// </summary>
+      /// <param name="recursive">Whether the child elements are validated too</param>
+      /// <returns>A collection of <see cref="ValidationResult"/></returns>
+      protected ReadOnlyCollection<ValidationResult> ValidateBuildElement(bool recursive)
+      {
+         List<ValidationResult> results = new List<ValidationResult>();
+         foreach (PropertyInfo property in GetType().GetProperties())
+         {
+            BuildElementPropertyAttribute attribute = (BuildElementPropertyAttribute)Attribute.GetCustomAttribute(property, typeof(BuildElementPropertyAttribute), true);
+            if (attribute != null && attribute.IsRequired && String.IsNullOrEmpty(Convert.ToString(property.GetValue(this, null), CultureInfo.InvariantCulture)))
+               results.Add(new ValidationResult(this, null, String.Format(CultureInfo.CurrentCulture, "{0} attribute is missing!", attribute.Name)));
+         }
+
+         IContainerBuildElement container = this as IContainerBuildElement;
+         if (recursive && container != null)
+         {
+            foreach (IBuildElement element in container.ChildElements)
+               results.AddRange(element.Validate(true));
+         }
+         return new ReadOnlyCollection<ValidationResult>(results);
       }
 		
 		#endregion

@@ -9,7 +9,7 @@ using System.Diagnostics.CodeAnalysis;
 
 using AntEater.ComponentModel.BuildElements.Design;
 
-using Utilities=AntEater.ComponentModel.BuildElements.Utilities;
+using Utilities=AntEater.ComponentModel.Utilities;
 
 #endregion
 

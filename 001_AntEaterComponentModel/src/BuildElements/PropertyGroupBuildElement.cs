@@ -4,7 +4,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel;
 
-using Utilities=AntEater.ComponentModel.BuildElements.Utilities;
+using Utilities=AntEater.ComponentModel.Utilities;
 
 #endregion
 

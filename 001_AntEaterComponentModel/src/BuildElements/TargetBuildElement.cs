@@ -8,7 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Design;
 
 using AntEater.ComponentModel.BuildElements.Design;
-using Utilities=AntEater.ComponentModel.BuildElements.Utilities;
+using Utilities=AntEater.ComponentModel.Utilities;
 
 #endregion
 

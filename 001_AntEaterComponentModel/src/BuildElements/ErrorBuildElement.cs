@@ -1,0 +1,125 @@
+#region Using
+
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using AntEater.ComponentModel.Validation;
+
+#endregion
+
+namespace AntEater.ComponentModel.BuildElements
+{
+	/// <summary>
+	/// Error build element, which stops the build with an error
+	/// </summary>
+	[BuildElement("Error")]
+	[Serializable()]
+	public class ErrorBuildElement : BuildElementBase
+	{
+		#region Fields
+
+		private string _text;
+
+		private string _condition;
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="ErrorBuildElement"/> class.
+		/// </summary>
+		/// <param name="context">Context.</param>
+		public ErrorBuildElement(BuildFileDefinition context) : base(context)
+		{
+		}
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// Required attribute
+		/// The error text.
+		/// </summary>
+		[BuildElementProperty("Text", true, BuildElementPropertyType.String)]
+		[Description("Required attribute.\nThe error text.")]
+		[Category("MsBuild")]
+		public string Text {
+			get {
+				return _text;
+			}
+			set {
+				if (_text != value) {
+					_text = value;
+					OnPropertyChanged("Text");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Optional attribute
+		/// Condition to be evaluated.
+		/// </summary>
+		[BuildElementProperty("Condition", false, BuildElementPropertyType.Condition)]
+		[Description("Optional attribute.\nCondition to be evaluated.")]
+		[Category("MsBuild")]
+		public string Condition {
+			get {
+				return _condition;
+			}
+			set {
+				if (_condition != value) {
+					_condition = value;
+					OnPropertyChanged("Condition");
+				}
+			}
+		}
+
+		#endregion
+
+		#region Methods
+
+		#region IValidatable Members
+
+		/// <summary>
+		/// Gets a value indicating whether this build element is valid.
+		/// </summary>
+		public override bool IsValid {
+			get {
+				return ValidateBuildElement(false).Count == 0;
+			}
+		}
+
+		/// <summary>
+		/// Validates the build element.
+		/// </summary>
+		/// <param name="recursive">Whether the child elements are validated too.</param>
+		/// <returns>Returns a collection of validation results.</returns>
+		public override ReadOnlyCollection<ValidationResult> Validate(bool recursive)
+		{
+			return ValidateBuildElement(recursive);
+		}
+
+		#endregion
+
+		#region ICloneable Members
+
+		/// <summary>
+		/// Creates a new object that is a copy of the current instance.
+		/// </summary>
+		/// <returns>A new object that is a copy of this instance.</returns>
+		public override object Clone()
+		{
+			ErrorBuildElement clone = base.Clone() as ErrorBuildElement;
+			clone._text = _text;
+			clone._condition = _condition;
+
+			return clone;
+		}
+
+		#endregion
+
+		#endregion
+	}
+}

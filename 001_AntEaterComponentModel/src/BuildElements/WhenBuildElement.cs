@@ -1,0 +1,106 @@
+#region Using
+
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using AntEater.ComponentModel.Validation;
+
+#endregion
+
+namespace AntEater.ComponentModel.BuildElements
+{
+	/// <summary>
+	/// When build element, a branch of a Choose
+	/// </summary>
+	[ChildBuildElementType(typeof(ChooseBuildElement))]
+	[ChildBuildElementType(typeof(PropertyGroupBuildElement))]
+	[ChildBuildElementType(typeof(ItemGroupBuildElement))]
+	[BuildElement("When")]
+	[Serializable()]
+	public class WhenBuildElement : ContainerBuildElementBase
+	{
+		#region Fields
+
+		private string _condition;
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="WhenBuildElement"/> class.
+		/// </summary>
+		/// <param name="context">Context.</param>
+		public WhenBuildElement(BuildFileDefinition context) : base(context)
+		{
+		}
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// Required attribute
+		/// Condition to be evaluated.
+		/// </summary>
+		[BuildElementProperty("Condition", true, BuildElementPropertyType.Condition)]
+		[Description("Required attribute.\nCondition to be evaluated.")]
+		[Category("MsBuild")]
+		public string Condition {
+			get {
+				return _condition;
+			}
+			set {
+				if (_condition != value) {
+					_condition = value;
+					OnPropertyChanged("Condition");
+				}
+			}
+		}
+
+		#endregion
+
+		#region Methods
+
+		#region IValidatable Members
+
+		/// <summary>
+		/// Gets a value indicating whether this build element is valid.
+		/// </summary>
+		public override bool IsValid {
+			get {
+				return ValidateBuildElement(false).Count == 0 && AreChildElementsValid();
+			}
+		}
+
+		/// <summary>
+		/// Validates the build element.
+		/// </summary>
+		/// <param name="recursive">Whether the child elements are validated too.</param>
+		/// <returns>Returns a collection of validation results.</returns>
+		public override ReadOnlyCollection<ValidationResult> Validate(bool recursive)
+		{
+			return ValidateBuildElement(recursive);
+		}
+
+		#endregion
+
+		#region ICloneable Members
+
+		/// <summary>
+		/// Creates a new object that is a copy of the current instance.
+		/// </summary>
+		/// <returns>A new object that is a copy of this instance.</returns>
+		public override object Clone()
+		{
+			WhenBuildElement clone = base.Clone() as WhenBuildElement;
+			clone._condition = _condition;
+
+			return clone;
+		}
+
+		#endregion
+
+		#endregion
+	}
+}
