@@ -31,8 +31,8 @@ namespace AntEater.Runtime.Services.Building
 		/// <value>The verbosity.</value>
 		public LoggerVerbosity Verbosity
 		{
-			get { return Context.Verbosity; }
-			set { Context.Verbosity = value; }
+			get { return (LoggerVerbosity)Context.Verbosity; }
+			set { Context.Verbosity = (BuildingLoggerVerbosity)value; }
 		}
 		/// <summary>
 		/// Initializes the specified eventSource.

@@ -6,6 +6,7 @@ using Microsoft.Build.BuildEngine;
 
 using AntEater.ComponentModel.Building;
 using AntEater.ComponentModel;
+using Project = Microsoft.Build.BuildEngine.Project;
 
 namespace AntEater.Runtime.Services.Building
 {
@@ -139,7 +140,7 @@ namespace AntEater.Runtime.Services.Building
 			}
 			foreach (ExternalBuildProperty buildProperty in _externalBuildProperties)
 			{
-				project.SetProperty(buildProperty.Name, buildProperty.Value);
+				project.GlobalProperties.SetProperty(buildProperty.Name, buildProperty.Value);
 			}
 			if (targets.Length > 0)
 			{

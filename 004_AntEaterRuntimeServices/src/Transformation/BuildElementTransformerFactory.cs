@@ -145,7 +145,7 @@ namespace AntEater.Runtime.Services.Transformation
             }
 
             // 3) get fallback transformer
-            if (transformer == null && ElementFallbackTransformers.ContainsKey(parentTransformerType))
+            if (transformer == null && parentTransformerType != null && ElementFallbackTransformers.ContainsKey(parentTransformerType))
             {
                 Type fallbackForBuildElementType = ElementFallbackTransformers[parentTransformerType];
                 if (fallbackForBuildElementType != null)

@@ -7,6 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace AntEater.Runtime.Services.Transformation
 {
+    using Utilities = AntEater.ComponentModel.Utilities;
     [BuildElementTransformer(typeof(ChooseBuildElement), XPathNodeType.Element)]
     internal class ChooseTransformer : BuildElementTransformerBase
     {

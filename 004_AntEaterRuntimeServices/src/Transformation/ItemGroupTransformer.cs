@@ -8,6 +8,7 @@ using AntEater.ComponentModel.BuildElements;
 
 namespace AntEater.Runtime.Services.Transformation
 {
+    using Utilities = AntEater.ComponentModel.Utilities;
     [BuildElementTransformer(typeof(ItemGroupBuildElement),
         XPathNodeType.Element,
         ChildBuildElementTransformer = typeof(ItemTransformer))]

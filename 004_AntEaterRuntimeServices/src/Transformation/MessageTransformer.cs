@@ -8,6 +8,7 @@ using AntEater.ComponentModel;
 
 namespace AntEater.Runtime.Services.Transformation
 {
+	using Utilities = AntEater.ComponentModel.Utilities;
 	/// <summary>
 	/// Provides transformation functionality for objects of AntEater.ComponentModel.BuildElements.MessageBuildElement type.
 	/// </summary>

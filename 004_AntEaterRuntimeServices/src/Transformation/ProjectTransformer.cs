@@ -7,6 +7,7 @@ using AntEater.ComponentModel.BuildElements;
 
 namespace AntEater.Runtime.Services.Transformation
 {
+    using Utilities = AntEater.ComponentModel.Utilities;
     [BuildElementTransformer(typeof(ProjectBuildElement), XPathNodeType.Element)]
     internal class ProjectTransformer : BuildElementTransformerBase
     {

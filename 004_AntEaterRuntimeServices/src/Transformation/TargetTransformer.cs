@@ -7,6 +7,7 @@ using System.Xml.XPath;
 
 namespace AntEater.Runtime.Services.Transformation
 {
+    using Utilities = AntEater.ComponentModel.Utilities;
     [BuildElementTransformer(typeof(TargetBuildElement), XPathNodeType.Element)]
     internal class TargetTransformer : BuildElementTransformerBase
     {
