@@ -4,6 +4,7 @@
  */
 #region Using Directives
 
+using System;
 using System.Configuration;
 using System.IO;
 
@@ -40,7 +41,9 @@ namespace AntEater.ComponentModel.Configuration
 		public AntEaterConfiguration()
 		{
 			ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
-			fileMap.ExeConfigFilename = Path.Combine(Path.GetDirectoryName(typeof(AntEaterConfiguration).Assembly.Location), FileName);
+			// The code base is where the assembly was loaded from, even when a test runner shadow-copies it.
+			string assemblyPath = new Uri(typeof(AntEaterConfiguration).Assembly.CodeBase).LocalPath;
+			fileMap.ExeConfigFilename = Path.Combine(Path.GetDirectoryName(assemblyPath), FileName);
 			System.Configuration.Configuration configuration = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
 			_antEater = (AntEaterConfigurationSection)configuration.GetSection(SectionName);
 		}
