@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AntEater.ComponentModel;
+using AntEater.Integration;
+using AntEater.Runtime;
+using AntEater.Runtime.UI;
+using AntEater.VisualStudioStub;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.OLE.Interop;
+using Xunit;
+
+namespace AntEater.Tests
+{
+	/// <summary>
+	/// The one stand-in for Visual Studio of the test run: SolutionManager starts once a process.
+	/// </summary>
+	public class StubHostFixture : IDisposable
+	{
+		public StubHostFixture()
+		{
+			Folder = BuildFiles.CreateFolder();
+			File.WriteAllText(Path.Combine(Folder, "readme.txt"), "not a build file");
+			Host = new StubHost(Folder);
+			Host.MainForm.Show();
+		}
+
+		public string Folder { get; private set; }
+
+		public StubHost Host { get; private set; }
+
+		public void Dispose()
+		{
+			Host.Dispose();
+		}
+	}
+
+	[CollectionDefinition("Runtime")]
+	public class RuntimeCollection : ICollectionFixture<StubHostFixture>
+	{
+	}
+
+	/// <summary>
+	/// Jobs 11 to 15, as far as Mono can load them: through the stand-in for Visual Studio.
+	/// </summary>
+	[Collection("Runtime")]
+	public class IntegrationTests
+	{
+		readonly StubHostFixture _fixture;
+		readonly AntEaterRuntime _runtime = AntEaterRuntime.Instance;
+
+		public IntegrationTests(StubHostFixture fixture)
+		{
+			_fixture = fixture;
+		}
+
+		bool IsVisible(int commandId)
+		{
+			return (_fixture.Host.QueryStatus(commandId) & OLECMDF.OLECMDF_INVISIBLE) == 0;
+		}
+
+		[Fact]
+		public void SolutionManagerRefreshFindsAndParsesTheBuildFilesOfTheSolution()
+		{
+			_runtime.Solution.BuildFiles.Clear();
+
+			SolutionManager.GetInstance().Refresh();
+
+			Assert.Equal(new[] { "common.targets", "main.build" }, _runtime.Solution.BuildFiles.Select(b => b.ToString()).OrderBy(n => n));
+			Assert.Contains(_runtime.Solution.BuildFiles["" + Path.Combine(_fixture.Folder, "main.build")].Definition.Targets, t => t.Name == "Clean" && t.IsImported);
+		}
+
+		[Fact]
+		public void ToolWindowCommandsFollowTheSelection()
+		{
+			_runtime.Solution.Open();
+			SolutionManager.GetInstance().Refresh();
+			_runtime.Solution.Project.BuildFiles.Clear();
+			_runtime.Solution.Project.BuildFiles.Add(_runtime.Solution.BuildFiles[0]);
+			TreeView tree = PresenterTests.Find<TreeView>((Control)_fixture.Host.ToolWindow.Window);
+			tree.SelectedNode = null;
+
+			Assert.False(IsVisible(Commands.ExecuteBuildFileCommand));
+			Assert.False(IsVisible(Commands.RemoveBuildFileCommand));
+			Assert.False(IsVisible(Commands.DesignerViewBuildFileCommand));
+			Assert.True(IsVisible(Commands.AddBuildFileCommand));
+			Assert.True(IsVisible(Commands.EditExternalBuildPropertiesCommand));
+
+			tree.SelectedNode = tree.Nodes[0];
+
+			Assert.True(IsVisible(Commands.ExecuteBuildFileCommand));
+			Assert.True(IsVisible(Commands.RemoveBuildFileCommand));
+			Assert.True(IsVisible(Commands.CodeViewBuildFileCommand));
+
+			_fixture.Host.Execute(Commands.RemoveBuildFileCommand);
+
+			Assert.Empty(_runtime.Solution.Project.BuildFiles);
+			Assert.False(IsVisible(Commands.ExecuteBuildFileCommand));
+		}
+
+		[Fact]
+		public void DesignerViewCommandAsksTheShellToOpenTheFile()
+		{
+			SolutionManager.GetInstance().Refresh();
+			_runtime.Solution.Project.BuildFiles.Clear();
+			_runtime.Solution.Project.BuildFiles.Add(_runtime.Solution.BuildFiles[Path.Combine(_fixture.Folder, "main.build")]);
+			TreeView tree = PresenterTests.Find<TreeView>((Control)_fixture.Host.ToolWindow.Window);
+			tree.SelectedNode = tree.Nodes[0];
+			OpenedEventArgs opened = null;
+			_fixture.Host.Services.OpenDocument.Opened += (sender, e) => opened = e;
+
+			_fixture.Host.Execute(Commands.DesignerViewBuildFileCommand);
+
+			Assert.Equal(Path.Combine(_fixture.Folder, "main.build"), opened.Document);
+			Assert.Equal(Guids.BuildFileEditorFactoryIdGuid, opened.Editor);
+			Assert.Equal(VSConstants.LOGVIEWID_Designer, opened.LogicalView);
+		}
+	}
+}
