@@ -95,6 +95,7 @@ namespace AntEater.Integration
           switch (view)
           {
             case BuildFileViewType.Browser:
+            case BuildFileViewType.Source:
               editorFactoryGuid = new Guid("FA3CD31E-987B-443A-9B81-186104E8DAC1");
               editorGuid = new Guid("{7651A701-06E5-11D1-8EBD-00A0C90F26EA}");
               break;

@@ -100,11 +100,12 @@ namespace AntEater.Tests
 		}
 
 		[Fact]
-		public void DesignerViewCommandAsksTheShellToOpenTheFile()
+		public void ViewCommandsAskTheShellToOpenTheFileInTheirEditor()
 		{
 			SolutionManager.GetInstance().Refresh();
 			_runtime.Solution.Project.BuildFiles.Clear();
-			_runtime.Solution.Project.BuildFiles.Add(_runtime.Solution.BuildFiles[Path.Combine(_fixture.Folder, "main.build")]);
+			string path = Path.Combine(_fixture.Folder, "main.build");
+			_runtime.Solution.Project.BuildFiles.Add(_runtime.Solution.BuildFiles[path]);
 			TreeView tree = PresenterTests.Find<TreeView>((Control)_fixture.Host.ToolWindow.Window);
 			tree.SelectedNode = tree.Nodes[0];
 			OpenedEventArgs opened = null;
@@ -112,9 +113,24 @@ namespace AntEater.Tests
 
 			_fixture.Host.Execute(Commands.DesignerViewBuildFileCommand);
 
-			Assert.Equal(Path.Combine(_fixture.Folder, "main.build"), opened.Document);
+			Assert.Equal(path, opened.Document);
 			Assert.Equal(Guids.BuildFileEditorFactoryIdGuid, opened.Editor);
 			Assert.Equal(VSConstants.LOGVIEWID_Designer, opened.LogicalView);
+
+			_fixture.Host.Execute(Commands.CodeViewBuildFileCommand);
+
+			Assert.Equal(new Guid(Guids.XmlDesignerId), opened.Editor);
+			Assert.Equal(VSConstants.LOGVIEWID_Code, opened.LogicalView);
+		}
+
+		[Fact]
+		public void AProjectItemEventRefreshesTheBuildFiles()
+		{
+			_runtime.Solution.BuildFiles.Clear();
+
+			_fixture.Host.Services.ProjectDocuments.FileChanged(this, new FileSystemEventArgs(WatcherChangeTypes.Created, _fixture.Folder, "main.build"));
+
+			Assert.NotNull(_runtime.Solution.BuildFiles[Path.Combine(_fixture.Folder, "main.build")].Definition);
 		}
 	}
 }
