@@ -4,11 +4,17 @@ using System.Linq;
 using System.Windows.Forms;
 using AntEater.ComponentModel;
 using AntEater.Integration;
+using AntEater.Integration.Attributes;
+using AntEater.Integration.Editors;
+using AntEater.Integration.OptionPages;
+using AntEater.Integration.ToolWindows;
 using AntEater.Runtime;
 using AntEater.Runtime.UI;
 using AntEater.VisualStudioStub;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
 using Xunit;
 
 namespace AntEater.Tests
@@ -121,6 +127,30 @@ namespace AntEater.Tests
 
 			Assert.Equal(new Guid(Guids.XmlDesignerId), opened.Editor);
 			Assert.Equal(VSConstants.LOGVIEWID_Code, opened.LogicalView);
+		}
+
+		[Fact]
+		public void PackageRegistersTheToolWindowOptionPageAndEditorForEveryBuildFileExtension()
+		{
+			object[] attributes = typeof(AntEaterPackage).GetCustomAttributes(false);
+
+			Assert.Contains(attributes.OfType<ProvideToolWindowAttribute>(), a => a.ToolType == typeof(TargetExecutionToolWindow));
+			Assert.Contains(attributes.OfType<ProvideOptionPageAttribute>(), a => a.PageType == typeof(GeneralOptionPage));
+			Assert.Contains(attributes.OfType<ProvideEditorXmlDesignerViewAttribute>(), a => a.FactoryType == typeof(BuildFileEditorFactory));
+			Assert.Equal(new Options().BuildFileExtensions.OrderBy(e => e),
+				attributes.OfType<ProvideEditorExtensionAttribute>().Where(a => a.Factory == typeof(BuildFileEditorFactory).GUID).Select(a => a.Extension).OrderBy(e => e));
+		}
+
+		[Fact]
+		public void EditorFactoryServesTheDesignerView()
+		{
+			IVsEditorFactory factory = new BuildFileEditorFactory(_runtime);
+			Guid designer = VSConstants.LOGVIEWID_Designer;
+			Guid code = VSConstants.LOGVIEWID_Code;
+			string physicalView;
+
+			Assert.Equal(VSConstants.S_OK, factory.MapLogicalView(ref designer, out physicalView));
+			Assert.NotEqual(VSConstants.S_OK, factory.MapLogicalView(ref code, out physicalView));
 		}
 
 		[Fact]
