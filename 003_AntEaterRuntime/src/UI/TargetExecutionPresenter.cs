@@ -90,14 +90,21 @@ namespace AntEater.Runtime.UI
 
 			IBuildingService buildingService = (IBuildingService)Runtime.RuntimeServices.GetService(typeof(IBuildingService));
 			foreach (ExternalBuildProperty property in Runtime.Solution.Project.ExternalBuildProperties)
-				buildingService.ExternalBuildProperties.Add(property);
+				buildingService.ExternalBuildProperties.Add(new ExternalBuildProperty(property.Name, property.Value));
 
 			TargetBuildElement target = View.SelectedTarget;
-			using (Stream stream = File.OpenRead(buildFile.BuildFilePath))
+			try
 			{
-				if (target != null)
-					return buildingService.Build(stream, buildFile.BuildFilePath, target.Name);
-				return buildingService.Build(stream, buildFile.BuildFilePath);
+				using (Stream stream = File.OpenRead(buildFile.BuildFilePath))
+				{
+					if (target != null)
+						return buildingService.Build(stream, buildFile.BuildFilePath, target.Name);
+					return buildingService.Build(stream, buildFile.BuildFilePath);
+				}
+			}
+			finally
+			{
+				buildingService.Shutdown();
 			}
 		}
 
