@@ -3,6 +3,7 @@
  * runs without Visual Studio. It holds no AntEater logic.
  */
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.IO;
@@ -20,24 +21,11 @@ namespace AntEater.VisualStudioStub
 {
 	/// <summary>
 	/// Stands in for Visual Studio with a solution over one folder: it starts SolutionManager, opens
-	/// the solution, and shows the Target Execution tool window with its tool bar and the output.
+	/// the solution, and shows the Target Execution tool window with the output and the tool bar that
+	/// the package's command table gives the window.
 	/// </summary>
 	public class StubHost : IDisposable
 	{
-		/// <summary>
-		/// The tool bar of the tool window, as its command table would lay it out.
-		/// </summary>
-		private static readonly object[][] ToolbarCommands = new object[][]
-		{
-			new object[] { Commands.ExecuteBuildFileCommand, "Execute" },
-			new object[] { Commands.AddBuildFileCommand, "Add Build File" },
-			new object[] { Commands.RemoveBuildFileCommand, "Remove Build File" },
-			new object[] { Commands.RefreshCommand, "Refresh" },
-			new object[] { Commands.EditExternalBuildPropertiesCommand, "External Build Properties" },
-			new object[] { Commands.DesignerViewBuildFileCommand, "Designer View" },
-			new object[] { Commands.CodeViewBuildFileCommand, "Code View" },
-		};
-
 		private FileSystemWatcher _watcher;
 		private ToolStrip _toolbar = new ToolStrip();
 		private TextBox _output = new TextBox();
@@ -122,10 +110,11 @@ namespace AntEater.VisualStudioStub
 
 		private Form CreateForm(string folder)
 		{
-			foreach (object[] command in ToolbarCommands)
+			string tablePath = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StubHost).Assembly.CodeBase).LocalPath), "AntEater.vsct");
+			foreach (KeyValuePair<int, string> command in new StubCommandTable(tablePath).GetToolbarButtons(ToolWindow.ToolBar))
 			{
-				ToolStripButton button = new ToolStripButton((string)command[1]);
-				button.Tag = command[0];
+				ToolStripButton button = new ToolStripButton(command.Value);
+				button.Tag = command.Key;
 				button.Click += delegate { Execute((int)button.Tag); };
 				_toolbar.Items.Add(button);
 			}

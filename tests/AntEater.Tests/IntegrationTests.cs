@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Resources;
 using System.Windows.Forms;
 using AntEater.ComponentModel;
 using AntEater.Integration;
@@ -139,6 +141,30 @@ namespace AntEater.Tests
 			Assert.Contains(attributes.OfType<ProvideEditorXmlDesignerViewAttribute>(), a => a.FactoryType == typeof(BuildFileEditorFactory));
 			Assert.Equal(new Options().BuildFileExtensions.OrderBy(e => e),
 				attributes.OfType<ProvideEditorExtensionAttribute>().Where(a => a.Factory == typeof(BuildFileEditorFactory).GUID).Select(a => a.Extension).OrderBy(e => e));
+		}
+
+		[Fact]
+		public void PackageResourcesHoldTheNamesAndTheBitmapTheRegistrationNames()
+		{
+			object[] attributes = typeof(AntEaterPackage).GetCustomAttributes(false);
+			ProvideOptionPageAttribute optionPage = attributes.OfType<ProvideOptionPageAttribute>().Single();
+			ResourceManager resources = new ResourceManager("VSPackage", typeof(AntEaterPackage).Assembly);
+
+			Assert.Equal(Strings.ApplicationName, resources.GetString(optionPage.CategoryResourceID.ToString()));
+			Assert.Equal(Strings.GeneralOptionName, resources.GetString(optionPage.PageNameResourceId.TrimStart('#')));
+			Assert.Equal(Strings.BuildFileEditorName, resources.GetString(attributes.OfType<ProvideEditorFactoryAttribute>().Single().NameResourceID.ToString()));
+			Assert.IsType<Bitmap>(resources.GetObject(_fixture.Host.ToolWindow.BitmapResourceID.ToString()));
+		}
+
+		[Fact]
+		public void CommandTableLaysOutTheToolWindowToolbarWithTheCommandsTheWindowHandles()
+		{
+			ToolStrip toolbar = PresenterTests.Find<ToolStrip>(((Control)_fixture.Host.ToolWindow.Window).Parent);
+			int[] commands = toolbar.Items.Cast<ToolStripItem>().Select(item => (int)item.Tag).ToArray();
+
+			Assert.Equal(new[] { Commands.ExecuteBuildFileCommand, Commands.AddBuildFileCommand, Commands.RemoveBuildFileCommand, Commands.RefreshCommand,
+				Commands.EditExternalBuildPropertiesCommand, Commands.DesignerViewBuildFileCommand, Commands.CodeViewBuildFileCommand }, commands);
+			Assert.All(commands, command => Assert.True((_fixture.Host.QueryStatus(command) & OLECMDF.OLECMDF_SUPPORTED) != 0));
 		}
 
 		[Fact]
