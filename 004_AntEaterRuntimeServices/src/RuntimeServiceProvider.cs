@@ -69,10 +69,18 @@ namespace AntEater.Runtime.Services
 			{
 				// get configuration
 				RuntimeServiceElement runtimeServiceConfiguration = _runtimeServiceConfiguration[serviceType.Name];
+				if (runtimeServiceConfiguration == null)
+				{
+					return null;
+				}
 
 				// get service type
 				Assembly assembly = Assembly.Load(runtimeServiceConfiguration.Assembly);
 				Type type = assembly.GetType(runtimeServiceConfiguration.Type);
+				if (type == null)
+				{
+					return null;
+				}
 
 				runtimeService = (IRuntimeService)Activator.CreateInstance(type);
 				if (runtimeService != null)

@@ -292,13 +292,15 @@ namespace AntEater.Runtime.Services.Building
 			}
 		}
 		/// <summary>
-		/// Handles the StatusEventRaised event.
+		/// Handles the StatusEventRaised event, for the status events that have no handler of their own.
 		/// </summary>
 		/// <param name="sender">The source of the event.</param>
 		/// <param name="e">The <see cref="Microsoft.Build.Framework.BuildStatusEventArgs"/> instance containing the event data.</param>
 		private void BuildStatusEventRaised(object sender, BuildStatusEventArgs e)
 		{
-			if (IsVerbosityAtLeast(BuildingLoggerVerbosity.Diagnostic))
+			if (IsVerbosityAtLeast(BuildingLoggerVerbosity.Diagnostic) && !(e is BuildStartedEventArgs || e is BuildFinishedEventArgs
+				|| e is ProjectStartedEventArgs || e is ProjectFinishedEventArgs || e is TargetStartedEventArgs
+				|| e is TargetFinishedEventArgs || e is TaskStartedEventArgs || e is TaskFinishedEventArgs))
 				LogEvent(e);
 		}
 		/// <summary>
@@ -312,13 +314,14 @@ namespace AntEater.Runtime.Services.Building
 				LogEvent(e);
 		}
 		/// <summary>
-		/// Handles the AnyEventRaised event.
+		/// Handles the AnyEventRaised event, for the events that have no handler of their own.
 		/// </summary>
 		/// <param name="sender">The source of the event.</param>
 		/// <param name="e">The <see cref="Microsoft.Build.Framework.BuildEventArgs"/> instance containing the event data.</param>
 		private void BuildAnyEventRaised(object sender, BuildEventArgs e)
 		{
-			if (IsVerbosityAtLeast(BuildingLoggerVerbosity.Diagnostic))
+			if (IsVerbosityAtLeast(BuildingLoggerVerbosity.Diagnostic) && !(e is BuildStatusEventArgs || e is BuildMessageEventArgs
+				|| e is BuildWarningEventArgs || e is BuildErrorEventArgs || e is CustomBuildEventArgs))
 				LogEvent(e);
 		}
 	}

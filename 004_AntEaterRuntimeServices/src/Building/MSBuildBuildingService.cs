@@ -47,6 +47,7 @@ namespace AntEater.Runtime.Services.Building
 		public override void Shutdown()
 		{
 			_engine.UnregisterAllLoggers();
+			_engine.UnloadAllProjects();
 			base.Shutdown();
 		}
 		/// <summary>
