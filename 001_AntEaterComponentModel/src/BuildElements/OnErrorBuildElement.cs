@@ -81,7 +81,12 @@ namespace AntEater.ComponentModel.BuildElements
 				return _executeTargets;
 			}
 			set {
-				_executeTargets = value;
+				if (_executeTargets != value) {
+					_executeTargets.CollectionChanged -= new EventHandler<CollectionChangeEventArgs>(ExecuteTargetsCollectionChanged);
+					_executeTargets = value;
+					_executeTargets.CollectionChanged += new EventHandler<CollectionChangeEventArgs>(ExecuteTargetsCollectionChanged);
+					OnPropertyChanged("ExecuteTargets");
+				}
 			}
 		}
 

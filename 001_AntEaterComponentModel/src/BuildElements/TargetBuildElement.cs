@@ -93,7 +93,12 @@ namespace AntEater.ComponentModel.BuildElements
 				return _dependsOnTargets;
 			}
 			set {
-				_dependsOnTargets = value;
+				if (_dependsOnTargets != value) {
+					_dependsOnTargets.CollectionChanged -= new EventHandler<CollectionChangeEventArgs>(DependsOnTargetsCollectionChanged);
+					_dependsOnTargets = value;
+					_dependsOnTargets.CollectionChanged += new EventHandler<CollectionChangeEventArgs>(DependsOnTargetsCollectionChanged);
+					OnPropertyChanged("DependsOnTargets");
+				}
 			}
 		}
 

@@ -110,6 +110,7 @@ namespace AntEater.ComponentModel.BuildElements.Design
 							value = updatedValue;
 						}
 					}
+					list.Dispose();
 				}
 			}
 

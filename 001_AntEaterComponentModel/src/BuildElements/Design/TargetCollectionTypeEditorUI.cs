@@ -102,6 +102,8 @@ namespace AntEater.ComponentModel.BuildElements.Design
       /// </summary>
       void RefreshListBox()
       {
+         // The fill checks items itself, so only the user's checks may reach TargetChecked.
+         targetsListView.ItemChecked -= new ItemCheckedEventHandler(TargetChecked);
          // Bind the target box
          targetsListView.Items.Clear();
          // Items and groups are both cleared so that each refresh rebuilds from scratch instead of
@@ -157,6 +159,7 @@ namespace AntEater.ComponentModel.BuildElements.Design
 
          // Widens the single name column to fit the longest name listed.
          targetsListView.Columns[0].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+         targetsListView.ItemChecked += new ItemCheckedEventHandler(TargetChecked);
       }
 		
 		#endregion
