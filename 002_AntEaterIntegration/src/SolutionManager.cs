@@ -159,12 +159,20 @@ namespace AntEater.Integration
           _runtime.RuntimeServices.GetService(typeof (IXmlToBuildElementTransformationService)) as
           IXmlToBuildElementTransformationService;
         // FileShare.ReadWrite lets the file be read even while an editor holds it open for
-        // writing.
-        using (Stream stream = File.Open(buildFile.BuildFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+        // writing. A file that is missing or locked keeps no definition and tells why in its
+        // messages, and the other files are still read.
+        try
         {
-          XmlToBuildElementTransformationResult result = transformationService.Transform(stream, buildFile.BuildFilePath);
-          buildFile.Definition = result.BuildFileDefinition;
-          buildFile.Messages.AddRange(result.Errors);
+          using (Stream stream = File.Open(buildFile.BuildFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+          {
+            XmlToBuildElementTransformationResult result = transformationService.Transform(stream, buildFile.BuildFilePath);
+            buildFile.Definition = result.BuildFileDefinition;
+            buildFile.Messages.AddRange(result.Errors);
+          }
+        }
+        catch (IOException ex)
+        {
+          buildFile.Messages.Add(new Message(ex.Message, MessageType.Error, MessageCategory.Transformation));
         }
       }
 
@@ -172,11 +180,13 @@ namespace AntEater.Integration
       Project currentProject = _runtime.Solution.Project;
       foreach (BuildFile buildFile in buildFiles)
       {
-        // A file already in the model only receives the new Definition, so the entry keeps its own
-        // messages instead of the freshly parsed ones.
+        // A file already in the model keeps its entry and receives the new Definition and the
+        // freshly parsed messages.
         if (currentSolution.BuildFiles.Contains(buildFile.BuildFilePath))
         {
           currentSolution.BuildFiles[buildFile.BuildFilePath].Definition = buildFile.Definition;
+          currentSolution.BuildFiles[buildFile.BuildFilePath].Messages.Clear();
+          currentSolution.BuildFiles[buildFile.BuildFilePath].Messages.AddRange(buildFile.Messages);
         }
         else
         {

@@ -2,7 +2,10 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using AntEater.ComponentModel;
 using AntEater.Integration;
@@ -11,12 +14,14 @@ using AntEater.Integration.Editors;
 using AntEater.Integration.OptionPages;
 using AntEater.Integration.ToolWindows;
 using AntEater.Runtime;
+using AntEater.Runtime.Services.Transformation;
 using AntEater.Runtime.UI;
 using AntEater.VisualStudioStub;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
 using Xunit;
 
 namespace AntEater.Tests
@@ -77,6 +82,13 @@ namespace AntEater.Tests
 
 			Assert.Equal(new[] { "common.targets", "main.build" }, _runtime.Solution.BuildFiles.Select(b => b.ToString()).OrderBy(n => n));
 			Assert.Contains(_runtime.Solution.BuildFiles["" + Path.Combine(_fixture.Folder, "main.build")].Definition.Targets, t => t.Name == "Clean" && t.IsImported);
+
+			string common = Path.Combine(_fixture.Folder, "common.targets");
+			File.WriteAllText(common, "<Project xmlns='" + BuildFiles.Namespace + "'><Target /></Project>");
+			SolutionManager.GetInstance().Refresh();
+			File.WriteAllText(common, BuildFiles.Common);
+
+			Assert.Equal("Name attribute is missing!", _runtime.Solution.BuildFiles[common].Messages.Single().Text);
 		}
 
 		[Fact]
@@ -167,8 +179,32 @@ namespace AntEater.Tests
 			Assert.All(commands, command => Assert.True((_fixture.Host.QueryStatus(command) & OLECMDF.OLECMDF_SUPPORTED) != 0));
 		}
 
+		/// <summary>
+		/// Plays the text buffer of a document: it serves its text to whoever reads its lines.
+		/// </summary>
+		class TextBuffer : RealProxy
+		{
+			public string Text;
+
+			public TextBuffer() : base(typeof(IVsTextLines)) { }
+
+			public override IMessage Invoke(IMessage message)
+			{
+				IMethodCallMessage call = (IMethodCallMessage)message;
+				string[] lines = Text.Split('\n');
+				object[] args = call.Args;
+				if (call.MethodName == "GetLineCount")
+					args[0] = lines.Length;
+				else if (call.MethodName == "GetLengthOfLine")
+					args[1] = lines[(int)args[0]].Length;
+				else if (call.MethodName == "GetLineText")
+					args[4] = Text;
+				return new ReturnMessage(VSConstants.S_OK, args, args.Length, call.LogicalCallContext, call);
+			}
+		}
+
 		[Fact]
-		public void EditorFactoryServesTheDesignerView()
+		public void EditorFactoryServesTheDesignerViewWhosePaneRereadsTheEditedText()
 		{
 			IVsEditorFactory factory = new BuildFileEditorFactory(_runtime);
 			Guid designer = VSConstants.LOGVIEWID_Designer;
@@ -177,6 +213,19 @@ namespace AntEater.Tests
 
 			Assert.Equal(VSConstants.S_OK, factory.MapLogicalView(ref designer, out physicalView));
 			Assert.NotEqual(VSConstants.S_OK, factory.MapLogicalView(ref code, out physicalView));
+
+			// CreatePaneWindow, which needs the site that Mono cannot load, reads the buffer into the pane's build file.
+			string path = Path.Combine(_fixture.Folder, "common.targets");
+			TextBuffer buffer = new TextBuffer { Text = BuildFiles.Common.Replace("Clean", "Tidy") };
+			BuildFileEditorPane pane = new BuildFileEditorPane(_runtime, path, (IVsTextLines)buffer.GetTransparentProxy());
+			BuildFile buildFile = new BuildFile(path);
+			buildFile.Definition = ((IXmlToBuildElementTransformationService)_runtime.RuntimeServices.GetService(typeof(IXmlToBuildElementTransformationService)))
+				.Transform(BuildFiles.ToStream(BuildFiles.Common), path).BuildFileDefinition;
+			typeof(BuildFileEditorPane).GetField("_buildFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pane, buildFile);
+
+			((IVsTextLinesEvents)pane).OnChangeLineText(null, 1);
+
+			Assert.Equal("Tidy", buildFile.Definition.Targets.Single().Name);
 		}
 
 		[Fact]
@@ -187,6 +236,15 @@ namespace AntEater.Tests
 			_fixture.Host.Services.ProjectDocuments.FileChanged(this, new FileSystemEventArgs(WatcherChangeTypes.Created, _fixture.Folder, "main.build"));
 
 			Assert.NotNull(_runtime.Solution.BuildFiles[Path.Combine(_fixture.Folder, "main.build")].Definition);
+
+			_runtime.Solution.BuildFiles.Clear();
+			string main = Path.Combine(_fixture.Folder, "main.build");
+			using (new FileStream(main, FileMode.Open, FileAccess.Read, FileShare.None))
+				_fixture.Host.Services.ProjectDocuments.FileChanged(this, new FileSystemEventArgs(WatcherChangeTypes.Created, _fixture.Folder, "main.build"));
+
+			Assert.NotNull(_runtime.Solution.BuildFiles[Path.Combine(_fixture.Folder, "common.targets")].Definition);
+			Assert.Null(_runtime.Solution.BuildFiles[main].Definition);
+			Assert.Equal(MessageType.Error, _runtime.Solution.BuildFiles[main].Messages.Single().Type);
 		}
 	}
 }

@@ -237,6 +237,7 @@ namespace AntEater.Integration.Editors
 			}
 			catch (Exception ex)
 			{
+				_isEditing = false;
 				Utilities.ShowException(_serviceProvider, ex, true);
 			}
 		}
@@ -317,6 +318,10 @@ namespace AntEater.Integration.Editors
 			{
 				if (!_isEditing)
 				{
+					BuildFileDefinition definition = _buildFile.Definition;
+					SetTextInBuildFile(GetTextOfTextLines());
+					definition.Changed -= Changed;
+					_buildFile.Definition.Changed += Changed;
 					RefreshView();
 				}
 			}
