@@ -96,12 +96,12 @@ namespace AntEater.Integration
           {
             case BuildFileViewType.Browser:
             case BuildFileViewType.Source:
-              editorFactoryGuid = new Guid("FA3CD31E-987B-443A-9B81-186104E8DAC1");
-              editorGuid = new Guid("{7651A701-06E5-11D1-8EBD-00A0C90F26EA}");
+              editorFactoryGuid = new Guid(Guids.XmlDesignerId);
+              editorGuid = VSConstants.LOGVIEWID_Code;
               break;
             default:
               editorFactoryGuid = Guids.BuildFileEditorFactoryIdGuid;
-              editorGuid = new Guid("{7651A702-06E5-11D1-8EBD-00A0C90F26EA}");
+              editorGuid = VSConstants.LOGVIEWID_Designer;
               break;
           }
           
@@ -283,7 +283,7 @@ namespace AntEater.Integration
           uint childId = ConvertItemId(propValue2);
           // The walk ends on VSITEMID_NIL, which equals uint.MaxValue. It also ends when
           // ConvertItemId gets a value of an unhandled type, because that returns NIL too.
-          while (childId != uint.MaxValue)
+          while (childId != VSConstants.VSITEMID_NIL)
           {
             buildFiles.AddRange(RefreshItems(hierarchy, childId, false, level));
 

@@ -29,7 +29,7 @@ namespace AntEater.Integration.OptionPages
 	/// <summary>
 	/// Option page for general basic options.
 	/// </summary>
-	[Guid( "e6717d0b-111e-4a5b-9834-076ca319ed59" )]
+	[Guid( Guids.GeneralOptionPageId )]
 	[CLSCompliant( false )]
 	public class GeneralOptionPage : DialogPage
 	{

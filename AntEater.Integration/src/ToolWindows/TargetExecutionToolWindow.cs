@@ -15,17 +15,17 @@ namespace AntEater.Integration.ToolWindows
 	[Guid(Guids.TargetExecutionToolWindowId)]
 	public class TargetExecutionToolWindow : ToolWindowPane
 	{
-		private const int TargetExecutionWindowBitmap = 320;
+		private const int TargetExecutionWindowBitmap = Ressources.TargetExecutionBitmap;
 		private const int TargetExecutionWindowIndex = 0;
 
-		private const int TargetExecutionWindowToolbarId = 0x3000;
-		private const int ExecuteBuildFileCommandId = 0x3002;
-		private const int AddBuildFileCommandId = 0x3102;
-		private const int RemoveBuildFileCommandId = 0x3103;
-		private const int RefreshCommandId = 0x3104;
-		private const int EditExternalBuildPropertiesCommandId = 0x3202;
-		private const int ViewDesignerBuildFileCommandId = 0x3302;
-		private const int ViewCodeBuildFileCommandId = 0x3303;
+		private const int TargetExecutionWindowToolbarId = Commands.TargetExecutionToolbar;
+		private const int ExecuteBuildFileCommandId = Commands.ExecuteBuildFileCommand;
+		private const int AddBuildFileCommandId = Commands.AddBuildFileCommand;
+		private const int RemoveBuildFileCommandId = Commands.RemoveBuildFileCommand;
+		private const int RefreshCommandId = Commands.RefreshCommand;
+		private const int EditExternalBuildPropertiesCommandId = Commands.EditExternalBuildPropertiesCommand;
+		private const int ViewDesignerBuildFileCommandId = Commands.DesignerViewBuildFileCommand;
+		private const int ViewCodeBuildFileCommandId = Commands.CodeViewBuildFileCommand;
 
 		private ITargetExecutionPresenter _presenter;
 		private IAntEaterRuntime _runtime;
