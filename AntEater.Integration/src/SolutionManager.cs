@@ -269,18 +269,18 @@ namespace AntEater.Integration
         if (name != null && _runtime.Options.BuildFileExtensions.IsBuildFile(name))
         {
     
-          object fourValues;
-          hierarchy.GetProperty(itemId, (int)__VSHPROPID.VSHPROPID_Name, out fourValues);
+          object itemName;
+          hierarchy.GetProperty(itemId, (int)__VSHPROPID.VSHPROPID_Name, out itemName);
           buildFiles.Add(new BuildFile(name));
         }
 
         // Example: for the solution root, level becomes 1 and FirstVisibleChild is used. For any
         // deeper node, level is 2 or more and FirstChild is used.
         int getPropertyId = (isSolution && level == 1) ? (int)__VSHPROPID.VSHPROPID_FirstVisibleChild : (int)__VSHPROPID.VSHPROPID_FirstChild;
-        object propValue2;
-        if (hierarchy.GetProperty(itemId, getPropertyId, out propValue2) == VSConstants.S_OK)
+        object propertyValue;
+        if (hierarchy.GetProperty(itemId, getPropertyId, out propertyValue) == VSConstants.S_OK)
         {
-          uint childId = ConvertItemId(propValue2);
+          uint childId = ConvertItemId(propertyValue);
           // The walk ends on VSITEMID_NIL, which equals uint.MaxValue. It also ends when
           // ConvertItemId gets a value of an unhandled type, because that returns NIL too.
           while (childId != VSConstants.VSITEMID_NIL)
@@ -294,12 +294,12 @@ namespace AntEater.Integration
 
             // A failed sibling lookup stops the walk over this node's children, but the build
             // files already collected are kept.
-            if (hierarchy.GetProperty(childId, getPropertyId, out propValue2) != VSConstants.S_OK)
+            if (hierarchy.GetProperty(childId, getPropertyId, out propertyValue) != VSConstants.S_OK)
             {
               break;
             }
 
-            childId = ConvertItemId(propValue2);
+            childId = ConvertItemId(propertyValue);
           }
         }
       }

@@ -31,21 +31,21 @@ namespace AntEater.ComponentModel.BuildElements
 		#region Constructors
 
 		/// <summary>
-		/// Instantiates a new instance of BuildParameter
+		/// Instantiates a new instance of TaskParameter
 		/// </summary>
 		public TaskParameter() : this(null, null) { }
       
 		/// <summary>
-		/// Instantiates a new instance of BuildParameter with the specified name
+		/// Instantiates a new instance of TaskParameter with the specified name
 		/// </summary>
-      /// <param name="name">The name assigned to the new BuildParameter</param>
+      /// <param name="name">The name assigned to the new TaskParameter</param>
 		public TaskParameter(string name) : this(name, null) { }
       
 		/// <summary>
-		/// Instantiates a new instance of BuildParameter with the specified name and value.
+		/// Instantiates a new instance of TaskParameter with the specified name and value.
 		/// </summary>
-		/// <param name="name">The name assigned to the new BuildParameter</param>
-		/// <param name="value">The value assigned to the new BuildParameter</param>
+		/// <param name="name">The name assigned to the new TaskParameter</param>
+		/// <param name="value">The value assigned to the new TaskParameter</param>
 		public TaskParameter(string name, string value)
 		{
 			// Fields are set directly, so construction raises no PropertyChanged.

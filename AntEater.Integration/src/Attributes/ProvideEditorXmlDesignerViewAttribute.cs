@@ -8,11 +8,11 @@ namespace AntEater.Integration.Attributes
 
 	#endregion // System directives
 
-	#region VisSave directives
+	#region Visual Studio directives
 
 	using Microsoft.VisualStudio.Shell;
 
-	#endregion // VisSave directives
+	#endregion // Visual Studio directives
 
 	/// <summary>
 	/// Registers an editor factory as XML designer for a logical view.

@@ -141,10 +141,10 @@ namespace AntEater.Integration.Editors
 			int lineLength = 0;
 			_textLines.GetLengthOfLine(lastLineIndex - 1, out lineLength);
 
-			string s = string.Empty;
-			_textLines.GetLineText(0, 0, lastLineIndex - 1, lineLength, out s);
+			string text = string.Empty;
+			_textLines.GetLineText(0, 0, lastLineIndex - 1, lineLength, out text);
 
-			return s;
+			return text;
 		}
 
 		private bool IsFileEditable()

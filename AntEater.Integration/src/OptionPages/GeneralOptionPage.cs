@@ -19,12 +19,12 @@ namespace AntEater.Integration.OptionPages
 
 	#endregion // AntEater directives
 
-	#region VisSave directives
+	#region Visual Studio directives
 
 	using Microsoft.VisualStudio.Shell;
 	using Microsoft.VisualStudio.Shell.Interop;
 
-	#endregion // VisSaver directives
+	#endregion // Visual Studio directives
 
 	/// <summary>
 	/// Option page for general basic options.

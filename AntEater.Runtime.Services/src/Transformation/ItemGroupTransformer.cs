@@ -23,20 +23,20 @@ namespace AntEater.Runtime.Services.Transformation
         #region BuildElementTransformerBase implementation
         public override void GetXml(IBuildElement buildElement, XmlWriter writer, List<TransformationError> errors)
         {
-            ItemGroupBuildElement propertyGroup = buildElement as ItemGroupBuildElement;
-            if (propertyGroup != null)
+            ItemGroupBuildElement itemGroup = buildElement as ItemGroupBuildElement;
+            if (itemGroup != null)
             {
                 BuildElementAttribute buildElementAttribute = Utilities.GetTypeAttributeFromObject<BuildElementAttribute>(buildElement);
                 if (buildElementAttribute != null)
                 {
                     writer.WriteStartElement(buildElementAttribute.Name);
 
-                    if (!String.IsNullOrEmpty(propertyGroup.Condition))
+                    if (!String.IsNullOrEmpty(itemGroup.Condition))
                     {
-                        writer.WriteAttributeString(GetBuildElementPropertyName("Condition"), propertyGroup.Condition);
+                        writer.WriteAttributeString(GetBuildElementPropertyName("Condition"), itemGroup.Condition);
                     }
 
-                    OnGetChildElementsXml(propertyGroup, writer);
+                    OnGetChildElementsXml(itemGroup, writer);
 
                     writer.WriteEndElement();
                 }
@@ -45,7 +45,7 @@ namespace AntEater.Runtime.Services.Transformation
 
         public override IBuildElement GetBuildElement(XPathNavigator node, BuildFileDefinition buildFileDefinition, List<TransformationError> errors)
         {
-            ItemGroupBuildElement propertyGroup = buildFileDefinition.CreateNewBuildElement(typeof(ItemGroupBuildElement)) as ItemGroupBuildElement;
+            ItemGroupBuildElement itemGroup = buildFileDefinition.CreateNewBuildElement(typeof(ItemGroupBuildElement)) as ItemGroupBuildElement;
 
             if (node.MoveToFirstAttribute())
             {
@@ -53,13 +53,13 @@ namespace AntEater.Runtime.Services.Transformation
                 {
                     if (node.Name.Equals(GetBuildElementPropertyName("Condition")))
                     {
-                        propertyGroup.Condition = node.Value;
+                        itemGroup.Condition = node.Value;
                     }
                 }
                 while (node.MoveToNextAttribute());
             }
 
-            return propertyGroup;
+            return itemGroup;
         }
         #endregion
     }

@@ -46,7 +46,7 @@ namespace AntEater.ComponentModel.BuildElements.Design
 		#region Constructors
 
       /// <summary>
-      /// Instantiates a new instace of SelectTargets with the specified targets and data context
+      /// Instantiates a new instace of TargetCollectionTypeEditorUI with the specified targets and data context
       /// </summary>
       /// <param name="targets">The existing collection of targets to start with</param>
       /// <param name="buildFileDefinition">The existing build file definition to populate targets from</param>
