@@ -196,8 +196,7 @@ namespace AntEater.ComponentModel.BuildElements
          // Asks the element's own context to create a fresh element of the same runtime type. This
          // base copies no field values, so the result holds only what CreateNewBuildElement sets
          // up.
-         BuildElementBase buildElement = (Context.CreateNewBuildElement(GetType()) as BuildElementBase);
-         return buildElement;
+         return Context.CreateNewBuildElement(GetType());
       }
 
       #endregion

@@ -71,9 +71,7 @@ namespace AntEater.ComponentModel.BuildElements
 		/// <returns>A new object that is a copy of this instance.</returns>
 		public override object Clone()
 		{
-			ChooseBuildElement clone = base.Clone() as ChooseBuildElement;
-
-			return clone;
+			return base.Clone();
 		}
 
 		#endregion

@@ -72,9 +72,7 @@ namespace AntEater.ComponentModel.BuildElements
 		/// <returns>A new object that is a copy of this instance.</returns>
 		public override object Clone()
 		{
-			OtherwiseBuildElement clone = base.Clone() as OtherwiseBuildElement;
-
-			return clone;
+			return base.Clone();
 		}
 
 		#endregion

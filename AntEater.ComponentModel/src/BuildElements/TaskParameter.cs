@@ -102,8 +102,7 @@ namespace AntEater.ComponentModel.BuildElements
 
          // The new parameter starts with no PropertyChanged subscribers, since handlers on this
          // instance are not carried over.
-         TaskParameter taskParam = new TaskParameter(name, value);
-         return taskParam;
+         return new TaskParameter(name, value);
       }
       
       #endregion

@@ -158,10 +158,9 @@ namespace AntEater.Integration.Editors
 
 					//call QueryEdiFiles to query edit check out status
 					IVsQueryEditQuerySave2 queryEdit = (IVsQueryEditQuerySave2) _serviceProvider.GetService(typeof(SVsQueryEditQuerySave));
-					string[] pszMkDocumentsNonConst = new string[1];
+					string[] pszMkDocuments = new string[1];
 
-					pszMkDocumentsNonConst[0] = _filename;
-					string[] pszMkDocuments = pszMkDocumentsNonConst;
+					pszMkDocuments[0] = _filename;
 
 					uint fEditVerdict;
 					uint rgfMoreInfo;

@@ -96,7 +96,7 @@ namespace AntEater.Runtime.Services.Building
 		/// </returns>
 		private bool IsVerbosityAtLeast(BuildingLoggerVerbosity verbosity)
 		{
-			return (int)Context.Verbosity >= (int)verbosity;
+			return Context.Verbosity >= verbosity;
 		}
 		/// <summary>
 		/// Logs the event.

@@ -57,8 +57,6 @@ namespace AntEater.Runtime.Services.Transformation
 		/// <returns>An <see cref="BuildElementToXmlTransformationResult"/>.</returns>
 		public BuildElementToXmlTransformationResult Transform(BuildFileDefinition source, string buildFilePath)
 		{
-			BuildElementToXmlTransformationResult result = null;
-
 			_transformerContext = new TransformerContext(this, buildFilePath);
 
 			XmlWriterSettings settings = new XmlWriterSettings();
@@ -70,7 +68,7 @@ namespace AntEater.Runtime.Services.Transformation
 			{
 				_errors = new List<TransformationError>();
 
-				foreach (IBuildElement buildElement in ((IContainerBuildElement)source.RootBuildElement).ChildElements)
+				foreach (IBuildElement buildElement in source.RootBuildElement.ChildElements)
 				{
 					WriteNodeLevel(buildElement, writer, _errors, _transformerContext);
 				}
@@ -79,9 +77,7 @@ namespace AntEater.Runtime.Services.Transformation
 			// reset stream position for further operations on the stream
 			buildFile.Seek(0, SeekOrigin.Begin);
 
-			result = new BuildElementToXmlTransformationResult(buildFile, _errors);
-
-			return result;
+			return new BuildElementToXmlTransformationResult(buildFile, _errors);
 		}
 
 		private void WriteNodeLevel(IBuildElement element, XmlWriter writer, List<TransformationError> errors, TransformerContext transformerContext)

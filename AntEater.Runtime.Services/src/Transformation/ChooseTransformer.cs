@@ -37,9 +37,7 @@ namespace AntEater.Runtime.Services.Transformation
 
         public override IBuildElement GetBuildElement(XPathNavigator node, BuildFileDefinition buildFileDefinition, List<TransformationError> errors)
         {
-            ChooseBuildElement chooseElement = buildFileDefinition.CreateNewBuildElement(typeof(ChooseBuildElement)) as ChooseBuildElement;
-
-            return chooseElement;
+            return buildFileDefinition.CreateNewBuildElement(typeof(ChooseBuildElement));
         }
         #endregion
     }

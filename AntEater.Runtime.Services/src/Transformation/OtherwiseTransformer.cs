@@ -54,9 +54,7 @@ namespace AntEater.Runtime.Services.Transformation
 		/// <returns>An <see cref="IBuildElement"/> related to the specified <see cref="XPathNavigator"/>.</returns>
 		public override IBuildElement GetBuildElement(XPathNavigator node, BuildFileDefinition buildFileDefinition, List<TransformationError> errors)
 		{
-			OtherwiseBuildElement buildElement = buildFileDefinition.CreateNewBuildElement(typeof(OtherwiseBuildElement)) as OtherwiseBuildElement;
-
-			return buildElement;
+			return buildFileDefinition.CreateNewBuildElement(typeof(OtherwiseBuildElement));
 		}
 	}
 }

@@ -41,7 +41,6 @@ namespace AntEater.Runtime.Services.Transformation
         /// <returns>The instance of <see cref="XmlToBuildElementTransformationResult"/>.</returns>
         public XmlToBuildElementTransformationResult Transform(Stream source, string buildFilePath)
         {
-            XmlToBuildElementTransformationResult result = null;
             //Create transfomer context
             TransformerContext transformerContext = new TransformerContext(this, buildFilePath);
             BuildFileDefinition buildFileDefinition = new BuildFileDefinition(buildFilePath);
@@ -62,8 +61,7 @@ namespace AntEater.Runtime.Services.Transformation
             //Transform and add first level elements to Root
             buildFileDefinition.RootBuildElement.ChildElements.AddRange(TransformBuildFile(xpathNav, errors, null, buildFileDefinition, transformerContext));
 
-            result = new XmlToBuildElementTransformationResult(buildFileDefinition, errors);
-            return result;
+            return new XmlToBuildElementTransformationResult(buildFileDefinition, errors);
         }
 
         /// <summary>
