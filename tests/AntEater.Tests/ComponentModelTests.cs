@@ -7,7 +7,7 @@ using Xunit;
 namespace AntEater.Tests
 {
 	/// <summary>
-	/// Job 6: the model that the designer and the target execution window edit.
+	/// The model that the designer and the target execution window edit.
 	/// </summary>
 	public class ComponentModelTests
 	{

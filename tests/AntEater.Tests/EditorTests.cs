@@ -10,7 +10,7 @@ using Xunit;
 namespace AntEater.Tests
 {
 	/// <summary>
-	/// Job 7: the property grid's editors, driven under Xvfb.
+	/// The property grid's editors, driven under Xvfb.
 	/// </summary>
 	public class EditorTests
 	{

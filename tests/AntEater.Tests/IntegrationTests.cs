@@ -55,7 +55,7 @@ namespace AntEater.Tests
 	}
 
 	/// <summary>
-	/// Jobs 11 to 15, as far as Mono can load them: through the stand-in for Visual Studio.
+	/// The package, tool window, editor, option page and solution tracking, as far as Mono can load them: through the stand-in for Visual Studio.
 	/// </summary>
 	[Collection("Runtime")]
 	public class IntegrationTests

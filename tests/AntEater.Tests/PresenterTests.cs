@@ -16,7 +16,7 @@ using Xunit;
 namespace AntEater.Tests
 {
 	/// <summary>
-	/// Jobs 9 and 10: the designer and the target execution presenters, through the runtime under Xvfb.
+	/// The designer and the target execution presenters, through the runtime under Xvfb.
 	/// </summary>
 	[Collection("Runtime")]
 	public class PresenterTests

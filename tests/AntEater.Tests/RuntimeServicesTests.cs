@@ -14,7 +14,7 @@ using Xunit;
 namespace AntEater.Tests
 {
 	/// <summary>
-	/// Jobs 1 to 4: reading, writing, building and validating through the runtime services.
+	/// Reading, writing, building and validating through the runtime services.
 	/// </summary>
 	public class RuntimeServicesTests
 	{

@@ -11,7 +11,7 @@ using Xunit;
 namespace AntEater.Tests
 {
 	/// <summary>
-	/// Jobs 5 and 8: the runtime's start and the options presenter, as the integration uses them.
+	/// The runtime's start and the options presenter, as the integration uses them.
 	/// </summary>
 	[Collection("Runtime")]
 	public class RuntimeTests

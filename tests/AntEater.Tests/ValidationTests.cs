@@ -6,7 +6,7 @@ using Xunit;
 namespace AntEater.Tests
 {
 	/// <summary>
-	/// Job 4, the elements' half: required properties and children.
+	/// Validation by the elements themselves: required properties and children.
 	/// </summary>
 	public class ValidationTests
 	{
